@@ -1,0 +1,4 @@
+public enum LightShaftsShadowmapMode {
+	Dynamic = 0,
+	Static = 1,
+}
