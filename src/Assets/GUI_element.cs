@@ -368,6 +368,11 @@ public class GUI_element : MonoBehaviour {
 		
 		finish = false;
 		
+		for(int i = 0; i < script_player.Length; i++)
+		{
+			script_player[i].gameObject.SetActive(i == index_car);
+		}
+		
 		script_player[index_car].canControl = false;
 		
 		script_bot[0].driving = false;
