@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
-		private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static List<GameObject> objects = new List<GameObject>();
 
@@ -94,12 +94,11 @@ namespace UnityEngine
 		internal static void Call(MonoBehaviour behaviour, string message, object value)
 		{
 			Type type = behaviour.GetType();
-			string key = type.FullName + "." + message;
 			MethodInfo method;
-			if (!methods.TryGetValue(key, out method))
+			if (!methods.TryGetValue((type, message), out method))
 			{
 				method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				methods[key] = method;
+				methods[(type, message)] = method;
 			}
 			if (method != null)
 			{
