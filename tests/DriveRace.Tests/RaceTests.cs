@@ -110,6 +110,10 @@ public class RaceTests : GameTest
 		Assert.Contains(Engine.drawn, d => d.text.StartsWith("-1.") && d.text.EndsWith(" sec."));
 		Assert.True(Shown("3/9"));
 		Assert.Equal(7, GUI_element.chec_point_bot_1);
+		Run("wait 2", "pass 3 bot_1", "wait 1", "pass 3 bot_2");
+		Assert.DoesNotContain(Engine.drawn, d => d.text.EndsWith(" sec."));
+		Run("wait 1", "pass 3 Player");
+		Assert.Contains(Engine.drawn, d => d.text.StartsWith("+2.") && d.text.EndsWith(" sec."));
 	}
 
 	[Fact]

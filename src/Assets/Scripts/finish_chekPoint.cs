@@ -98,7 +98,7 @@ public class finish_chekPoint : MonoBehaviour
 			{
 				lider = 2;
 			}
-			else
+			else if (lider == 1)
 			{
 				time_show = 2f;
 
