@@ -15,13 +15,6 @@ namespace UnityEngine
 		LowerRight = 8,
 	}
 
-	public enum TextAlignment
-	{
-		Left = 0,
-		Center = 1,
-		Right = 2,
-	}
-
 	public struct Rect
 	{
 		public float x;

@@ -180,7 +180,7 @@ GUI.Box(new Rect(0, 0, Screen.width , Screen.height),string.Empty, fon);
 
 text.fontSize = Screen.width / 25;
 text.normal.textColor = Color.white;
-text.alignment = (TextAnchor)TextAlignment.Left;
+text.alignment = TextAnchor.UpperLeft;
 GUI.Label(new Rect(Screen.width * 0.12f ,Screen.height * 0.04f , Screen.width /5, Screen.height /10), money + " $", text); 
 
 if(GUI.Button(new Rect(Screen.width / 1.1f, 0 , Screen.width /11.2f, Screen.height/7),string.Empty,clear_button) && buy_map_info == false){
@@ -199,7 +199,7 @@ mode_game = false;
 
 text.fontSize = Screen.width / 20;
 text.normal.textColor = Color.grey;
-text.alignment = (TextAnchor)TextAlignment.Center;
+text.alignment = TextAnchor.UpperCenter;
 GUI.Label (new Rect (0,Screen.height * 0.03f , Screen.width , Screen.height /5 ), "Options", text);
 
 GUI.Box(new Rect(Screen.width / 4 , Screen.height / 4.8f , Screen.width / 2 , Screen.height / 1.7f), string.Empty, options_mode);
@@ -256,7 +256,7 @@ mode_game = false;
 
 				text.fontSize = Screen.width / 20;
 				text.normal.textColor = Color.grey;
-				text.alignment = (TextAnchor)TextAlignment.Center;
+				text.alignment = TextAnchor.UpperCenter;
 				GUI.Label (new Rect (0,Screen.height * 0.03f , Screen.width , Screen.height /5 ), "Select map", text);
 
 				GUI.Box(new Rect(Screen.width / 4.3f , Screen.height / 5 , Screen.width / 1.87f , Screen.height / 1.65f), string.Empty, fon_map);
@@ -264,7 +264,7 @@ mode_game = false;
 
 				text.fontSize = Screen.width / 20;
 				text.normal.textColor = Color.white;
-				text.alignment = (TextAnchor)TextAlignment.Center;
+				text.alignment = TextAnchor.UpperCenter;
 				GUI.Label (new Rect (Screen.width / 5.6f,Screen.height / 3.8f , Screen.width / 2.08f , Screen.height /5 ), "Track " + (indexMap + 1), text);
 				
 				text.fontSize = Screen.width / 38;
@@ -381,7 +381,7 @@ if (mode_game == true) {
 
 text.fontSize = Screen.width / 20;
 text.normal.textColor = Color.grey;
-text.alignment = (TextAnchor)TextAlignment.Center;
+text.alignment = TextAnchor.UpperCenter;
 GUI.Label (new Rect (0,Screen.height * 0.03f , Screen.width , Screen.height /5 ), "Race mode", text);
 
 GUI.Box(new Rect(Screen.width / 9.55f , Screen.height / 6.9f , Screen.width / 1.27f , Screen.height / 1.4f), string.Empty, mode_game_txture);
@@ -442,7 +442,7 @@ click.Play();
 
 text.fontSize = Screen.width / 40;
 text.normal.textColor = Color.white;
-text.alignment = (TextAnchor)TextAlignment.Center;
+text.alignment = TextAnchor.UpperCenter;
 				
 				//first col
 				GUI.Label (new Rect(Screen.width / 7.1f, Screen.height / 2.11f, Screen.width / 4.95f, Screen.height / 10), "Time:", text);
