@@ -11,7 +11,7 @@ public class GUI_element : MonoBehaviour {
 	private int index_car;
 	private int money;
 	
-	private int your_posotion;
+	private int your_position;
 	
 	public GUIStyle completed_box;
 	public GUIStyle finish_box_rez;
@@ -80,7 +80,7 @@ public class GUI_element : MonoBehaviour {
 		indexMap = PlayerPrefs.GetInt("indexMap");
 		
 		your_time_race = PlayerPrefs.GetFloat("your_time_race_" + indexMap);
-		your_posotion = PlayerPrefs.GetInt("your_position_" + indexMap);
+		your_position = PlayerPrefs.GetInt("your_position_" + indexMap);
 		your_point_drift = PlayerPrefs.GetFloat("your_point_drift_" + indexMap);
 		
 		index_car = PlayerPrefs.GetInt("index_car");
@@ -769,13 +769,13 @@ public class GUI_element : MonoBehaviour {
 				GUI.Label(new Rect((Screen.width/3.85f), Screen.height /3.2f, (Screen.width), (Screen.height/3)), "Position: 1 st place", text);
 				
 				text.normal.textColor = Color.green;
-				if(your_posotion == 5)
+				if(your_position == 5)
 				{
 					GUI.Label(new Rect((Screen.width/1.9f), Screen.height/3.2f, (Screen.width/4.95f), (Screen.height/10)), "Record:    - - : - -", text);
 				}
 				else
 				{
-					GUI.Label(new Rect((Screen.width/1.9f), Screen.height/3.2f, (Screen.width/4.95f), (Screen.height/10)), "Record: " + your_posotion + " st place" , text);
+					GUI.Label(new Rect((Screen.width/1.9f), Screen.height/3.2f, (Screen.width/4.95f), (Screen.height/10)), "Record: " + your_position + " st place" , text);
 				}
 				
 				text.normal.textColor = Color.yellow;

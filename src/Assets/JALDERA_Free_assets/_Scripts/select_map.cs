@@ -8,7 +8,7 @@ public float[] dimensions;
 private int open_map;
 private int distance_track;
 private int point_drift;
-private int your_posotion;
+private int your_position;
 private int prize;
 private int money;
 private int mode_race;
@@ -94,8 +94,8 @@ void Update () {
 			your_time_race_ss  = (Mathf.Round (your_time_race * 10) / 10) - 60 * your_time_race_mm;					
 				}
 				
-		your_posotion = PlayerPrefs.GetInt ("your_position_" + indexMap);
-		if(your_posotion == 0){PlayerPrefs.SetInt("your_position_" + indexMap , 5);}
+		your_position = PlayerPrefs.GetInt ("your_position_" + indexMap);
+		if(your_position == 0){PlayerPrefs.SetInt("your_position_" + indexMap , 5);}
 
 
 		if (indexMap == 0) {
@@ -270,7 +270,7 @@ mode_game = false;
 				text.fontSize = Screen.width / 38;
 				GUI.Label (new Rect (Screen.width / 1.79f,Screen.height / 1.93f , Screen.width /5 , Screen.height /5 ), distance_track + " m.", text);
 								
-				if(your_time_race <time_race && your_posotion == 1 && point_drift < your_point_drift){
+				if(your_time_race <time_race && your_position == 1 && point_drift < your_point_drift){
 				
 				GUI.Box(new Rect(Screen.width / 1.49f , Screen.height / 1.56f ,Screen.width / 10.5f, Screen.height/ 6.13f), string.Empty, completed);
 				
@@ -428,7 +428,7 @@ click.Play();
 				
 				}
 				
-				if(your_posotion == 1){
+				if(your_position == 1){
 
 				GUI.Box(new Rect(Screen.width / 1.986f , Screen.height / 1.575f ,Screen.width / 10.5f, Screen.height/ 6.13f), string.Empty, completed);
 				
@@ -465,9 +465,9 @@ text.normal.textColor = Color.white;
 
 text.normal.textColor = Color.yellow;
 				GUI.Label (new Rect(Screen.width / 2.52f, Screen.height / 1.767f, Screen.width / 4.95f, Screen.height / 10), "Your position:", text);
-				if(your_posotion == 5){GUI.Label (new Rect(Screen.width / 2.52f, Screen.height / 1.63f, Screen.width / 4.95f, Screen.height / 10), "- - -", text);}
+				if(your_position == 5){GUI.Label (new Rect(Screen.width / 2.52f, Screen.height / 1.63f, Screen.width / 4.95f, Screen.height / 10), "- - -", text);}
 				else{
-				GUI.Label (new Rect(Screen.width / 2.52f, Screen.height / 1.63f, Screen.width / 4.95f, Screen.height / 10), your_posotion + " st place", text);}
+				GUI.Label (new Rect(Screen.width / 2.52f, Screen.height / 1.63f, Screen.width / 4.95f, Screen.height / 10), your_position + " st place", text);}
 
 text.normal.textColor = Color.green;
 				GUI.Label (new Rect(Screen.width / 2.52f, Screen.height / 1.51f, Screen.width / 4.95f, Screen.height / 10), "Prize:", text);
