@@ -355,7 +355,7 @@ public class garage : MonoBehaviour
 		// цена закрытой машины
 		if (buy_car == 0)
 		{
-			GUI.Box(new Rect(Screen.width / 2.4f, Screen.height / 1.35f, Screen.width / 18, Screen.height / 10), string.Empty + price_car[index_car] + " $", locking);
+			GUI.Box(new Rect(Screen.width / 2.4f, Screen.height / 1.35f, Screen.width / 18, Screen.height / 10), price_car[index_car] + " $", locking);
 		}
 
 		// кнопка купить и (next)
