@@ -49,13 +49,13 @@ public class CarControllerV2 : MonoBehaviour
 			// the controls that GUI_element draws
 			Rect gas_rect = new Rect(Screen.width / 1.14f, Screen.height / 1.44f, (Screen.width / 15), (Screen.height / 4.6f));
 
-			Rect break_rect = new Rect(Screen.width / 1.34f, Screen.height / 1.23f, (Screen.width / 15), (Screen.height / 10));
+			Rect brake_rect = new Rect(Screen.width / 1.34f, Screen.height / 1.23f, (Screen.width / 15), (Screen.height / 10));
 
 			Rect left_right_rect = new Rect(Screen.width * 0.05f, Screen.height / 1.30f, (Screen.width / 5), (Screen.height / 8));
 
 			if (control == 1)
 			{
-				break_rect.x = Screen.width * 0.05f;
+				brake_rect.x = Screen.width * 0.05f;
 
 				steer = Mathf.Clamp(Input.acceleration.x, -1f, 1f);
 			}
@@ -70,7 +70,7 @@ public class CarControllerV2 : MonoBehaviour
 					gas = 1f;
 				}
 
-				if (break_rect.Contains(point))
+				if (brake_rect.Contains(point))
 				{
 					brake = 1f;
 				}
